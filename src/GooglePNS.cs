@@ -23,6 +23,7 @@ public class GooglePNS:MonoBehaviour
 	public TextMesh BadgeNo;
 	
 	int isBadgeCleared;
+	int badgeCount;
 	
 	void Awake() {
 		
@@ -39,7 +40,7 @@ public class GooglePNS:MonoBehaviour
 	{
 	  	// Throws if the payload lacks a "badge" or "open_url" key, or if the badge value is not an
 	  	// integer text.
-	  	int badgeCount=int.Parse(jsonDict["badge"].ToString());
+	  	badgeCount=int.Parse(jsonDict["badge"].ToString());
 		string url=jsonDict["open_url"].ToString();
 
 		
@@ -74,7 +75,8 @@ public class GooglePNS:MonoBehaviour
 	
 	public void showBadge()
 	{
-		
+		Badge.SetActive(badgeCount>0 && isBadgeCleared==0);
+		BadgeNo.text=badgeCount.ToString();
 	}
 	
 	void OnApplicationFocus(bool focus){

@@ -20,13 +20,13 @@ private void ImplementInterstitial(){
 			Hashtable result = reqData ["result"] as Hashtable;
 			Hashtable promo = result ["ingame_promo"] as Hashtable;
 			if (result != null) {
-				int newFreq = yoyosamp.InterstitFreq;
+				int newFreq = MopubAds.InterstitFreq;
 				// The key is looked up with its trailing space, so only a payload using that exact
 				// spelling changes the frequency.
 				if (result ["interstitial_freq "] != null){
 				bool isInt = int.TryParse (result ["interstitial_freq "].ToString ().Trim (), out newFreq);
 					if (isInt){
-   						  yoyosamp.InterstitFreq = newFreq;
+   						  MopubAds.InterstitFreq = newFreq;
 				}
 
 				}	

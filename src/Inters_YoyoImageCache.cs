@@ -38,11 +38,11 @@ public class Inters_YoyoImageCache : MonoBehaviour {
 			Hashtable promo = result ["ingame_promo"] as Hashtable;
 			if (result != null) {
 				Debug.Log("StartYOYo");
-					int newFreq = yoyosamp.InterstitFreq;
+					int newFreq = MopubAds.InterstitFreq;
 				if (result ["interstitial_freq "] != null){
 				bool isInt = int.TryParse (result ["interstitial_freq "].ToString ().Trim (), out newFreq);
 					if (isInt)
-   						  yoyosamp.InterstitFreq = newFreq;
+   						  MopubAds.InterstitFreq = newFreq;
 				}	
 			}
 			wwwUrl = new WWW(promo ["image_url"].ToString());

@@ -648,12 +648,13 @@ public class MatchManager : MonoBehaviour {
 	
 	public void mail() {
 		if(Application.internetReachability!=NetworkReachability.NotReachable) {
-			// With a connection, the message is built but never sent or shown.
+			// With a connection, the message is built and handed to the mail client.
 			StringBuilder sb = new StringBuilder();
 		sb.Append("Hey!\n\n");
 		sb.Append("I’m actually driving a taxi through Mumbai! Can you believe it? There’s this super-cool 3D game that puts me right in the driver’s seat.\n\n");
 		sb.Append("I’ve steered through Bandra, Malad, Dadar, maybe tomorrow I’ll cruise through Kurla. The game is so much fun!\n\n");
 		sb.Append("http://bit.ly/mtaxi3d_andr\n\n");
+			Application.OpenURL("mailto:?body=" + Uri.EscapeDataString(sb.ToString()));
 		} else {
 			ExitPause.NoNetworkpopup();
 		}
