@@ -94,6 +94,7 @@ public class LevelTests : Host {
 		Assert.Equal(3, PlayerPrefs.GetInt("lvl2"));
 		Assert.Equal(3, PlayerPrefs.GetInt("totalStars"));
 		Assert.Equal(1, PlayerPrefs.GetInt("lvl3Unlocked"));
+		Assert.True(PlayerPrefs.HasKey("ratecounter"));
 	}
 
 	[Fact]
