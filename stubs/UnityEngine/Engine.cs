@@ -70,8 +70,6 @@ namespace UnityEngine {
 		public static void Reset () {
 			foreach (GameObject g in objects.ToArray())
 				Kill(g);
-			toAwake.Clear();
-			toStart.Clear();
 			toDestroy.Clear();
 			loads.Clear();
 			Log.Clear();
