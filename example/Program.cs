@@ -2,16 +2,25 @@
 // objects with their fields set, frames, a key press and the taxi's moves (there is no physics); then prints the
 // outcome that the scripts recorded.
 using System;
+using System.Reflection;
 using UnityEngine;
 
 public static class Level {
 	public static readonly string[] Scenes = { "Init", "MainMenu", "LevelSelection", "lvl1", "lvl2", "lvl3", "lvl4", "lvl5", "lvl6", "lvl7", "lvl8", "lvl9", "lvl10",
 		"lvl11", "lvl12", "lvl13", "lvl14", "lvl15", "lvl16", "lvl17", "lvl18", "lvl19", "lvl20", "lvl21", "Garage", "Settings" };
 
-	static GameObject Obj (string name, bool active) {
+	public static GameObject Obj (string name, bool active = false) {
 		GameObject g = new GameObject(name);
 		g.SetActive(active);
 		return g;
+	}
+
+	/// <summary>Sets each GameObject field of the script to a new inactive object named after it, as a scene would.</summary>
+	public static T Fill<T> (T script) {
+		foreach (FieldInfo f in typeof(T).GetFields())
+			if (f.FieldType == typeof(GameObject))
+				f.SetValue(script, Obj(f.Name));
+		return script;
 	}
 
 	static SpriteRenderer Bar (string name, bool shown) {
@@ -29,18 +38,14 @@ public static class Level {
 		ScoreManager score = manager.AddComponent<ScoreManager>();
 		match.level = scene;
 		match.mobile = score;
-		match.hudcam = Obj("HUD", true);
-		match.score = Obj("Score", true);
-		match.SetON = Obj("SetON", true);
-		foreach (string name in new[] { "SetOFF", "data", "social", "social1", "lost", "win", "setcam", "pausepressed", "settin", "levels", "gameobj",
-			"back", "setobj", "depot", "nextlvl", "gamecompleted", "loading", "newCar", "newMode", "helpscreen" })
-			typeof(MatchManager).GetField(name).SetValue(match, Obj(name, false));
+		Fill(match);
+		match.hudcam.SetActive(true);
+		match.score.SetActive(true);
+		match.SetON.SetActive(true);
 		score.levelname = scene + "BestScore";
 		score.levelstar = scene;
 		score.levellock = "lvl" + (int.Parse(scene.Substring(3)) + 1) + "Unlocked";
-		score.star1 = Obj("Star1", false);
-		score.star2 = Obj("Star2", false);
-		score.star3 = Obj("Star3", false);
+		Fill(score);
 
 		GameObject spot = new GameObject("ParkingSpot");
 		spot.tag = "park";
@@ -61,7 +66,7 @@ public static class Level {
 		control.healthbar1 = Bar("Health1", true);
 		control.healthbar2 = Bar("Health2", false);
 		control.healthbar3 = Bar("Health3", false);
-		control.area = Obj("Area", false);
+		control.area = Obj("Area");
 		Place(new Vector3(0, 1, -30));
 	}
 

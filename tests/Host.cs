@@ -1,8 +1,8 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Level;
 
 // The scripts keep static state: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,20 +25,6 @@ public abstract class Host {
 
 	protected static T Add<T> (string name) where T : Component, new() {
 		return new GameObject(name).AddComponent<T>();
-	}
-
-	protected static GameObject Obj (string name, bool active = false) {
-		GameObject g = new GameObject(name);
-		g.SetActive(active);
-		return g;
-	}
-
-	/// <summary>Sets each GameObject field of the script to a new inactive object, as a scene would.</summary>
-	protected static T Fill<T> (T script) {
-		foreach (FieldInfo f in typeof(T).GetFields())
-			if (f.FieldType == typeof(GameObject))
-				f.SetValue(script, Obj(f.Name));
-		return script;
 	}
 
 	protected static void Run (float seconds) {

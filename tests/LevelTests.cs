@@ -1,6 +1,7 @@
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Level;
 
 public class LevelTests : Host {
 	static void Press () {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Level;
 
 public class MenuTests : Host {
 	[Fact]

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Level;
 
 public class SceneTests : Host {
 	[Fact]

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Level;
 
 public class SelectionTests : Host {
 	selectlevel Button (string level) {

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
+using static Level;
 
 public class ServiceTests : Host {
 	[Fact]
