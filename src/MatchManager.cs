@@ -635,6 +635,8 @@ public class MatchManager : MonoBehaviour {
 		}
 	}
 	void fromfirst(){
+		wingame=false;
+		lostgame=false;
 		if(inside){
 			SoundController.isplayed=true;
 			inside=false;

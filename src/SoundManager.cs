@@ -45,6 +45,7 @@ void Awake(){
     public void OnLevelWasLoaded(int levelnum)
     {
         
+        audioSource.pitch = 1;
         // Scenes whose names contain "lvl" count as in-game.
         if (Application.loadedLevelName.Contains("lvl") && wasIngame == false)
         {

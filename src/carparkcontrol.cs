@@ -479,6 +479,7 @@ public class carparkcontrol : MonoBehaviour
 				parked = false;
 				CancelInvoke("counttime");
 				CancelInvoke("gameend");
+				CancelInvoke("checkbusparked");
 
 				score.Scoremanager(levelnumber);
 				mcc.enabled = false;

@@ -166,6 +166,7 @@ public class LevelTests : Host {
 		Send(level, "retry");
 		Engine.Frame(0);
 		Assert.True(level == null);
+		Assert.Equal(1, music.audio.pitch);
 		Assert.Equal("lvl2", Application.loadedLevelName);
 		carparkcontrol.i = Application.loadedLevel;
 		Send(Manager("lvl2"), "nextlevel");
@@ -242,6 +243,8 @@ public class LevelTests : Host {
 		car.transform.eulerAngles = new Vector3(0, 90, 0);
 		Run(1);
 		Assert.True(MatchManager.wingame);
+		Run(1.5f);
+		Assert.False(Logged("lvl21Win"));
 	}
 
 	[Fact]

@@ -56,6 +56,14 @@ public class MenuTests : Host {
 
 	[Fact]
 	public void Job3_MenuNavigation () {
+		MatchManager won = Manager("lvl7");
+		Fill(Add<Onoffsound>("Switch"));
+		Send(won, "gamewin");
+		Engine.Frame(0);
+		Send(won, "fromfirst");
+		Engine.Frame(0);
+		Assert.True(SoundController.isplayed);
+
 		List<string> built = new List<string>();
 		Engine.BuildScene = built.Add;
 		MatchManager menu = Manager("MainMenu");
