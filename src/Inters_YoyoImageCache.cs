@@ -20,13 +20,11 @@ public class Inters_YoyoImageCache : MonoBehaviour {
 		// Cleared before the fetch so readers treat the cached texture as unusable until the image
 		// download below completes.
 		bUrlLoad = false;
-		// Start is also called by Unity itself, so the fetch can run twice on the surviving
-		// instance.
-		StartCoroutine("Start");    
+		StartCoroutine("LoadImage");    
 	}
 
 	
-	IEnumerator Start(){
+	IEnumerator LoadImage(){
 		WWW req = new WWW ("https://s01.promohost.example/games/init?game_id=mtp3d_android"); 
 		yield return req;	
 		 	
@@ -48,9 +46,9 @@ public class Inters_YoyoImageCache : MonoBehaviour {
 			wwwUrl = new WWW(promo ["image_url"].ToString());
            	yield return wwwUrl;
 			Debug.Log("Image Loaded"+promo ["image_url"].ToString()+".     ."+wwwUrl);
-			// Set only after the image request has finished, so Inter_YoyoHeadImage can read
-			// wwwUrl.texture once this is true.
-			bUrlLoad = true;
+			// Set only after the image request has finished without error, so Inter_YoyoHeadImage
+			// can read wwwUrl.texture once this is true.
+			bUrlLoad = wwwUrl.error == null;
 		}
 	}
 }

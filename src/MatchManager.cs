@@ -221,8 +221,8 @@ public class MatchManager : MonoBehaviour {
 	/// Losing focus in a level auto-pauses, but only while no win, lose or pause screen is already
 	/// up.
 	/// </summary>
-	void OnApplicationFocus() {
-		if(Application.loadedLevelName.Contains("lvl") && !wingame && !lostgame && !paused)
+	void OnApplicationFocus(bool focus) {
+		if(!focus && Application.loadedLevelName.Contains("lvl") && !wingame && !lostgame && !paused)
 			pause();
 	}
 
@@ -341,7 +341,12 @@ public class MatchManager : MonoBehaviour {
 			back.SetActive(false);
 			data.SetActive(false);
 			hudcam.SetActive(true);
-			// Returning from the pause overlay must restore timeScale, which pause set to 0.
+			// Returning from the pause overlay must restore timeScale and the music, which pause
+			// lowered.
+			if(SoundManager!=null) {
+				SoundManager.audio.volume=1f;
+				SoundManager.audio.pitch = 1f;
+			}
 			Time.timeScale=1;
 			SetON.SetActive(true);
 			SetOFF.SetActive(false);
@@ -544,10 +549,10 @@ public class MatchManager : MonoBehaviour {
 	void nextlevel(){
 		score.SetActive(false);
 		// lvl10 is the last level, so instead of loading another level this shows the
-		// game-completed screen, marks completed, and mutes sound via inside.
+		// game-completed screen, marks completed, and mutes sound that is playing via inside.
 		if(Application.loadedLevelName=="lvl10" ) {
 
-			int yes=1;
+			int yes=SoundController.isplayed ? 1 : 0;
 			SoundController.isplayed=(yes!=0);
 			
 			if(yes != 0) {

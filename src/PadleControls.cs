@@ -13,10 +13,9 @@ public class PadleControls : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		// Integer division: on screens narrower than 787 pixels Xratio becomes 0, e.g. 1280/787 =
-		// 1.
-		Xratio = Screen.width/787;
-		Yratio = Screen.height/472;
+		// Ratios to a 787x472 screen, e.g. 1280/787 = 1.63.
+		Xratio = Screen.width/787f;
+		Yratio = Screen.height/472f;
 		
 		Myvec = new Vector2(-704.1f*Xratio,-390.54f*Yratio);
 		

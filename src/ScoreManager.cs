@@ -40,9 +40,8 @@ public class ScoreManager : MonoBehaviour
         healthRemaining = carparkcontrol.healthCount;
         // Taking longer than 600 seconds makes the time score negative.
         timeScore = (600 - timetaken) * 10;
-        // Integer arithmetic before the float cast: 300 seconds taken, level 2, 2 health gives
-        // 3000*2/3 = 2000.
-        float num = timeScore * levelNumber / (healthRemaining + 1);
+        // Rounded to the nearest point: 299 seconds taken, level 2, 2 hits gives 6020/3 = 2007.
+        float num = timeScore * levelNumber / (healthRemaining + 1f);
         finalscore = (int)Mathf.Round(num);
         // Thresholds come from the static percentage and centpercentage, set elsewhere.
         if (finalscore < percentage)

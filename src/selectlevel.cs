@@ -116,8 +116,10 @@ public class selectlevel : MonoBehaviour
 			OnceClick = false;
 		}
 		
-	isbtnclicked = true;
 		renderer.material.color = initialColor;
+		if(isbtnclicked)
+			return;
+	isbtnclicked = true;
 
 		loading.SetActive (true);
 		GA.instance.track("Start" + levelname);

@@ -157,6 +157,8 @@ public class LevelTests : Host {
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(1, music.audio.volume);
 		Assert.False(level.pausepressed.activeSelf);
+		level.gameObject.SendMessage("OnApplicationFocus", true);
+		Assert.False(MatchManager.paused);
 		level.gameObject.SendMessage("OnApplicationFocus", false);
 		Assert.True(MatchManager.paused);
 		Send(level, "close");

@@ -103,6 +103,10 @@ public class SceneTests : Host {
 		PadleControls pedals = Add<PadleControls>("Pedals");
 		Engine.Frame(0);
 		Assert.Equal(new[] { 2f, 2 }, new[] { pedals.Xratio, pedals.Yratio });
+		Screen.width = 1280;
+		pedals = Add<PadleControls>("Pedals");
+		Engine.Frame(0);
+		Assert.Equal(1280 / 787f, pedals.Xratio);
 	}
 
 	[Fact]

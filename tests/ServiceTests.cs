@@ -44,6 +44,7 @@ public class ServiceTests : Host {
 		Run(0.3f);
 		Assert.True(Inters_YoyoImageCache.bUrlLoad);
 		Assert.Null(Inters_YoyoImageCache.wwwUrl.error);
+		Assert.Single(Engine.Log.FindAll(line => line.StartsWith("Image Loaded")));
 		Inters_YoyoImageCache twin = Add<Inters_YoyoImageCache>("Cache");
 		Engine.Frame(0);
 		Assert.True(twin == null);
