@@ -5,10 +5,7 @@ public class steering : MonoBehaviour
 
     public float maxTurnAngle = 40;
     private const int rotAngle = 270;
-    /// <summary>
-    /// Equals 1 / rotAngle, i.e. 1/270.
-    /// </summary>
-    private const float ONE_UPON_ROTANGLE = 0.0037037036f;
+    private const float ONE_UPON_ROTANGLE = 1f / rotAngle;
 
     public float firstAngle;
     public float myFirstAngle;
@@ -28,7 +25,7 @@ public class steering : MonoBehaviour
         HUDCam = GameObject.Find("HUDCam").camera;
 
         // CheckWheel runs about 30 times per second.
-        InvokeRepeating("CheckWheel", 0.1f, 0.033333335f);
+        InvokeRepeating("CheckWheel", 0.1f, 1f / 30f);
 
     }
 
