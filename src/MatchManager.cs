@@ -552,10 +552,7 @@ public class MatchManager : MonoBehaviour {
 		// game-completed screen, marks completed, and mutes sound that is playing via inside.
 		if(Application.loadedLevelName=="lvl10" ) {
 
-			int yes=SoundController.isplayed ? 1 : 0;
-			SoundController.isplayed=(yes!=0);
-			
-			if(yes != 0) {
+			if(SoundController.isplayed) {
 				SoundController.isplayed=false;
 				inside=true;
 			}
@@ -628,9 +625,7 @@ public class MatchManager : MonoBehaviour {
 		// nothing happens.
 		for(int i=1;i<21;i++)
 		{
-			string tmp = "lvl" + i.ToString();
-			int num =  PlayerPrefs.GetInt(tmp);
-			EarnedCount+=num;
+			EarnedCount+=PlayerPrefs.GetInt("lvl" + i.ToString());
 		}
 		if(EarnedCount>=35)
 		{

@@ -41,8 +41,7 @@ public class ScoreManager : MonoBehaviour
         // Taking longer than 600 seconds makes the time score negative.
         timeScore = (600 - timetaken) * 10;
         // Rounded to the nearest point: 299 seconds taken, level 2, 2 hits gives 6020/3 = 2007.
-        float num = timeScore * levelNumber / (healthRemaining + 1f);
-        finalscore = (int)Mathf.Round(num);
+        finalscore = (int)Mathf.Round(timeScore * levelNumber / (healthRemaining + 1f));
         // Thresholds come from the static percentage and centpercentage, set elsewhere.
         if (finalscore < percentage)
         {
