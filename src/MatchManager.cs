@@ -568,11 +568,11 @@ public class MatchManager : MonoBehaviour {
 			loading.SetActive(true);
 			if (cga != null)
 				cga.showIngameAd ();
-			// The analytics label and the scene index are both taken from carparkcontrol.i, so
-			// they depend on how that value maps to build order.
-			GA.instance.track("Startlvl" + (carparkcontrol.i - 1));
+			// The analytics label and the scene index are both taken from carparkcontrol.levelIndex,
+			// so they depend on how that value maps to build order.
+			GA.instance.track("Startlvl" + (carparkcontrol.levelIndex - 1));
 
-			Application.LoadLevel (carparkcontrol.i + 1);
+			Application.LoadLevel (carparkcontrol.levelIndex + 1);
 		
 		}	
 	}

@@ -27,7 +27,7 @@ public class carparkcontrol : MonoBehaviour
 	public GameObject target;
 	private MatchManager M;
 	
-	public static int i;
+	public static int levelIndex;
 	public static int ttsn = 1;
     private int levelnumber;
 	public static bool timemode;
@@ -51,7 +51,7 @@ public class carparkcontrol : MonoBehaviour
     {
         // The scene name must be "lvl" followed by a number, e.g. "lvl12" gives 12; any other name
         // throws here.
-        this.levelnumber = int.Parse (Application.loadedLevelName.Substring (3));
+        levelnumber = int.Parse (Application.loadedLevelName.Substring (3));
 
         starttimer = false;
         Time.timeScale = 1;
@@ -419,7 +419,7 @@ public class carparkcontrol : MonoBehaviour
             // res holds the loss reason, "Time Out" or "Damage".
             GA.instance.track(M.level + "Lose", res);
 	        
-			i = Application.loadedLevel;
+			levelIndex = Application.loadedLevel;
             target.SendMessage("gamelost", SendMessageOptions.DontRequireReceiver);
         }
     }
@@ -439,7 +439,7 @@ public class carparkcontrol : MonoBehaviour
 
             score.Scoremanager(levelnumber);
             mcc.enabled = false;
-            i = Application.loadedLevel;
+            levelIndex = Application.loadedLevel;
             rateuscount.ShowRateUsPopUps();
             target.SendMessage("gamewin", SendMessageOptions.DontRequireReceiver);
 
@@ -483,7 +483,7 @@ public class carparkcontrol : MonoBehaviour
 
 				score.Scoremanager(levelnumber);
 				mcc.enabled = false;
-				i = Application.loadedLevel;
+				levelIndex = Application.loadedLevel;
 				Debug.Log("rate us called");
 				rateuscount.ShowRateUsPopUps();
 				target.SendMessage("gamewin", SendMessageOptions.DontRequireReceiver);

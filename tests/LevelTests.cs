@@ -170,7 +170,7 @@ public class LevelTests : Host {
 		Assert.True(level == null);
 		Assert.Equal(1, music.audio.pitch);
 		Assert.Equal("lvl2", Application.loadedLevelName);
-		carparkcontrol.i = Application.loadedLevel;
+		carparkcontrol.levelIndex = Application.loadedLevel;
 		Send(Manager("lvl2"), "nextlevel");
 		Engine.Frame(0);
 		Assert.Equal("lvl3", Application.loadedLevelName);
