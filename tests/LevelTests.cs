@@ -22,7 +22,7 @@ public class LevelTests : Host {
 	}
 
 	[Fact]
-	public void Job11_LevelClockCountsDownShowsMinutesAndTimesOut () {
+	public void LevelClockCountsDownShowsMinutesAndTimesOut () {
 		Manager("lvl2");
 		carparkcontrol car = Car();
 		Run(2);
@@ -47,7 +47,7 @@ public class LevelTests : Host {
 	}
 
 	[Fact]
-	public void Job12_DamageStepsWithGraceAndLosesOnTheThirdHit () {
+	public void DamageStepsWithGraceAndLosesOnTheThirdHit () {
 		Manager("lvl2");
 		carparkcontrol car = Car();
 		Hit(car);
@@ -73,7 +73,7 @@ public class LevelTests : Host {
 	}
 
 	[Fact]
-	public void Job13_ParkingWinsAndStoresScoreStarsAndUnlock () {
+	public void ParkingWinsAndStoresScoreStarsAndUnlock () {
 		Manager("lvl2");
 		carparkcontrol car = Car();
 		GameObject reached = new GameObject("Reached") { tag = "reached" };
@@ -99,7 +99,7 @@ public class LevelTests : Host {
 	}
 
 	[Fact]
-	public void Job13_StarThresholdsKeepTheBest () {
+	public void StarThresholdsKeepTheBest () {
 		Manager("lvl2");
 		ScoreManager score = GameObject.Find("Gamemanager").GetComponent<ScoreManager>();
 		carparkcontrol.totalTime = 600;
@@ -116,7 +116,7 @@ public class LevelTests : Host {
 	}
 
 	[Fact]
-	public void Job14_WinScreenUnlocksCarsInOrder () {
+	public void WinScreenUnlocksCarsInOrder () {
 		SoundManager music = Add<AudioSource>("SoundManager").gameObject.AddComponent<SoundManager>();
 		MatchManager level = Manager("lvl5");
 		PlayerPrefs.SetInt("totalStars", 20);
@@ -134,7 +134,7 @@ public class LevelTests : Host {
 	}
 
 	[Fact]
-	public void Job15_LoseScreenCountsAnInterstitial () {
+	public void LoseScreenCountsAnInterstitial () {
 		PlayerPrefs.SetInt("InterstitFreq", 3);
 		MatchManager level = Manager("lvl2");
 		Send(level, "gamelost");
@@ -147,7 +147,7 @@ public class LevelTests : Host {
 	}
 
 	[Fact]
-	public void Job16_PauseAndEndOfLevelButtons () {
+	public void PauseAndEndOfLevelButtons () {
 		SoundManager music = Add<AudioSource>("SoundManager").gameObject.AddComponent<SoundManager>();
 		MatchManager level = Manager("lvl2");
 		Send(level, "pause");
@@ -196,7 +196,7 @@ public class LevelTests : Host {
 	}
 
 	[Fact]
-	public void Job17_TimeTrialSpotsInOrder () {
+	public void TimeTrialSpotsInOrder () {
 		Manager("lvl21");
 		carparkcontrol car = Car();
 		car.timeTrialParkingSpots = new GameObject[11];
@@ -250,7 +250,7 @@ public class LevelTests : Host {
 	}
 
 	[Fact]
-	public void Job17_TimeTrialHeadings () {
+	public void TimeTrialHeadings () {
 		Manager("lvl21");
 		carparkcontrol car = Car();
 		MethodInfo check = typeof(carparkcontrol).GetMethod("isReverseParked", BindingFlags.Instance | BindingFlags.NonPublic);

@@ -6,7 +6,7 @@ using static Level;
 
 public class MenuTests : Host {
 	[Fact]
-	public void Job1_BootLoadsTheMainMenu () {
+	public void BootLoadsTheMainMenu () {
 		Add<PreInit>("PreInit");
 		Run(0.2f);
 		Assert.Equal("", Application.loadedLevelName);
@@ -46,7 +46,7 @@ public class MenuTests : Host {
 	}
 
 	[Fact]
-	public void Job2_LoadingTipPairsAndRange () {
+	public void LoadingTipPairsAndRange () {
 		Assert.Equal(7, Tips().Count);
 		PlayerPrefs.SetInt("unlockedOmni", 1);
 		PlayerPrefs.SetInt("unlockedSantro", 1);
@@ -55,7 +55,7 @@ public class MenuTests : Host {
 	}
 
 	[Fact]
-	public void Job3_MenuNavigation () {
+	public void MenuNavigation () {
 		MatchManager won = Manager("lvl7");
 		Fill(Add<Onoffsound>("Switch"));
 		Send(won, "gamewin");
@@ -101,7 +101,7 @@ public class MenuTests : Host {
 	}
 
 	[Fact]
-	public void Job4_SoundSwitches () {
+	public void SoundSwitches () {
 		SoundScript sound = Fill(Add<SoundScript>("Sound"));
 		Engine.Frame(0);
 		Assert.True(sound.On.activeSelf);
@@ -133,7 +133,7 @@ public class MenuTests : Host {
 	}
 
 	[Fact]
-	public void Job5_MusicSwapsWithTheScene () {
+	public void MusicSwapsWithTheScene () {
 		SoundManager manager = Add<AudioSource>("SoundManager").gameObject.AddComponent<SoundManager>();
 		manager.Menu = new AudioClip();
 		manager.Ingame = new AudioClip();
@@ -152,7 +152,7 @@ public class MenuTests : Host {
 	}
 
 	[Fact]
-	public void Job6_HelpTutorialAndSharePanels () {
+	public void HelpTutorialAndSharePanels () {
 		OpenHelpScreen help = Fill(Add<OpenHelpScreen>("Help"));
 		Send(help, "OpenHelp");
 		Assert.True(help.HelpScreen.activeSelf);
@@ -196,7 +196,7 @@ public class MenuTests : Host {
 	}
 
 	[Fact]
-	public void Job7_LinksAndMail () {
+	public void LinksAndMail () {
 		MatchManager menu = Manager("MainMenu");
 		foreach (string link in new[] { "web1", "web2", "web3", "web4", "web5", "web6", "MoreGames", "mironix", "doggear", "doggeary8" }) {
 			int before = Engine.Log.Count;

@@ -5,7 +5,7 @@ using static Level;
 
 public class SceneTests : Host {
 	[Fact]
-	public void Job18_SteeringWheelFollowsTheCar () {
+	public void SteeringWheelFollowsTheCar () {
 		Add<Camera>("HUDCam");
 		GameObject taxi = new GameObject("Taxi");
 		taxi.AddComponent<CarSelection>();
@@ -26,7 +26,7 @@ public class SceneTests : Host {
 	}
 
 	[Fact]
-	public void Job19_HudLayoutDragAndRevert () {
+	public void HudLayoutDragAndRevert () {
 		UIController ui = Add<UIController>("UI");
 		ui.SetColor = Add<TextMesh>("Label");
 		ui.throttle = new GameObject("Throttle").transform;
@@ -51,7 +51,7 @@ public class SceneTests : Host {
 	}
 
 	[Fact]
-	public void Job20_CameraPresetSavesAndRestores () {
+	public void CameraPresetSavesAndRestores () {
 		SetCustomCam preset = Add<SetCustomCam>("Preset");
 		CarCameras cam = preset.MainCamera = Add<CarCameras>("Camera");
 		Send(preset, "ResetCam");
@@ -67,7 +67,7 @@ public class SceneTests : Host {
 	}
 
 	[Fact]
-	public void Job21_ScreenFitAndAspectChecks () {
+	public void ScreenFitAndAspectChecks () {
 		Screen.width = 1024;
 		Resolution fit = Add<Camera>("Main").gameObject.AddComponent<Resolution>();
 		Engine.Frame(0);
@@ -110,7 +110,7 @@ public class SceneTests : Host {
 	}
 
 	[Fact]
-	public void Job22_SceneEffects () {
+	public void SceneEffects () {
 		LightsScript lights = Add<LightsScript>("Lights");
 		GameObject blink = Obj("Blink", true), flicker = Obj("Flicker", true);
 		lights.blinkList = new[] { blink };

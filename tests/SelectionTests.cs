@@ -14,7 +14,7 @@ public class SelectionTests : Host {
 	}
 
 	[Fact]
-	public void Job8_LevelButtonsShowStarsUnlockAndLoad () {
+	public void LevelButtonsShowStarsUnlockAndLoad () {
 		Engine.BuildScene = null;
 		Manager("LevelSelection");
 		PlayerPrefs.SetInt("lvl2", 2);
@@ -37,7 +37,7 @@ public class SelectionTests : Host {
 	}
 
 	[Fact]
-	public void Job9_LevelPagesArrowsAndSwipe () {
+	public void LevelPagesArrowsAndSwipe () {
 		PlayerPrefs.SetInt("nextpage", 1);
 		ShowUnlockedlevels pages = Fill(Add<ShowUnlockedlevels>("Pages"));
 		Transform panel = pages.levelPanel.transform;
@@ -63,7 +63,7 @@ public class SelectionTests : Host {
 	}
 
 	[Fact]
-	public void Job10_StarTotalAndTimeTrialGate () {
+	public void StarTotalAndTimeTrialGate () {
 		foreach (int total in new[] { 7, 34, 35 }) {
 			for (int i = 1; i <= 20; i++)
 				PlayerPrefs.SetInt("lvl" + i, Math.Clamp(total - 3 * (i - 1), 0, 3));

@@ -10,7 +10,7 @@ using static Level;
 
 public class ServiceTests : Host {
 	[Fact]
-	public void Job23_InterstitialFrequencyFromTheServerAndPacing () {
+	public void InterstitialFrequencyFromTheServerAndPacing () {
 		string server = Environment.GetEnvironmentVariable("WWW_BASE_URL");
 		Environment.SetEnvironmentVariable("WWW_BASE_URL", server + "/missing");
 		Add<MopubAds>("Ads");
@@ -32,7 +32,7 @@ public class ServiceTests : Host {
 	}
 
 	[Fact]
-	public void Job24_PromoLinkImageAndHeadImage () {
+	public void PromoLinkImageAndHeadImage () {
 		Inters_YoyoImageCache.bUrlLoad = false;
 		Inter_YoyoHeadImage empty = Add<Inter_YoyoHeadImage>("NoImage");
 		empty.yoyoObject = Obj("Yoyo", true);
@@ -66,7 +66,7 @@ public class ServiceTests : Host {
 	}
 
 	[Fact]
-	public void Job25_PushRegistrationNotificationAndBadge () {
+	public void PushRegistrationNotificationAndBadge () {
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -110,7 +110,7 @@ public class ServiceTests : Host {
 	}
 
 	[Fact]
-	public void Job26_RateUsCounterStopsAtThree () {
+	public void RateUsCounterStopsAtThree () {
 		List<int> counts = new List<int>();
 		for (int i = 0; i < 5; i++) {
 			rateuscount.ShowRateUsPopUps();
